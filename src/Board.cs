@@ -654,7 +654,7 @@ namespace Chess
                 //left side
                 if (board[row, col -1] is EmptySpace && board[row, col - 2] is EmptySpace && board[row, col - 3] is EmptySpace)
                 {
-                    if (!(isSquareAttacked(new RowCol(row, col - 1), white)) && !isSquareAttacked(new RowCol(row, col - 2), white) && !isSquareAttacked(new RowCol(row, col - 3), white))
+                    if (!(isSquareAttacked(new RowCol(row, col - 1), white)) && !isSquareAttacked(new RowCol(row, col - 2), white))
                     {
                         if (board[row, col - 4] is Rook && !((Rook)board[row, col - 4]).HasMoved)
                         {

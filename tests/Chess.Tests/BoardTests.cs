@@ -111,6 +111,12 @@ namespace Chess.Tests
             AssertPiece<King>(board, "c8", false);
             AssertPiece<Rook>(board, "d8", false);
             Assert.IsType<EmptySpace>(board.getSpace(At("a8")));
+
+            // the king never crosses b1, so the bishop on f5 does not stop the castle
+            board = new Board();
+            Play(board, "c2c4 d7d6 d1b3 c8f5 b1c3 a7a6 d2d4 h7h6 c1f4 a6a5 e1c1");
+            AssertPiece<King>(board, "c1", true);
+            AssertPiece<Rook>(board, "d1", true);
         }
 
         [Fact]
