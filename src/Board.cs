@@ -179,26 +179,25 @@ namespace Chess
             Piece moving = (Piece)board[startRow, startCol];
             Space endSpace = board[endRow, endCol];
 
-            //first update the last 6 moves for threefold rep. detection
-            if (isWhitesTurn)
-            {
-                // The destination is pushed to the front of the history, and the seventh entry is
-                // dropped so exactly six remain.
-                last6WhiteMoves.Insert(0,endPos);
-                if (last6WhiteMoves.Count == 7)
-                    last6WhiteMoves.RemoveAt(6);
-            }
-            else
-            {
-                last6BlackMoves.Insert(0, endPos);
-                if (last6BlackMoves.Count == 7)
-                    last6BlackMoves.RemoveAt(6);
-            }
-            
-
             //check if selected piece and highlighted square
             if (moving.IsSelected && endSpace.IsHighlighted)
             {
+                //first update the last 6 moves for threefold rep. detection
+                if (isWhitesTurn)
+                {
+                    // The destination is pushed to the front of the history, and the seventh entry is
+                    // dropped so exactly six remain.
+                    last6WhiteMoves.Insert(0,endPos);
+                    if (last6WhiteMoves.Count == 7)
+                        last6WhiteMoves.RemoveAt(6);
+                }
+                else
+                {
+                    last6BlackMoves.Insert(0, endPos);
+                    if (last6BlackMoves.Count == 7)
+                        last6BlackMoves.RemoveAt(6);
+                }
+
                 //update the score
                 if (moving.IsWhite)
                     whiteScore += endSpace.Value;

@@ -176,7 +176,10 @@ namespace Chess.Tests
         public void RepeatingTheSameMovesThreeTimesIsADraw()
         {
             var board = new Board();
-            Play(board, "g1f3 g8f6 f3g1 f6g8 g1f3 g8f6 f3g1 f6g8 g1f3 g8f6 f3g1");
+            Play(board, "g1f3 g8f6 f3g1 f6g8 g1f3 g8f6");
+            board.selectPiece(At("f3"));
+            board.movePiece(At("f5"));
+            Play(board, "f3g1 f6g8 g1f3 g8f6 f3g1");
             Assert.False(board.gameOver());
             Play(board, "f6g8");
             Assert.True(board.threefold);
