@@ -1109,7 +1109,7 @@ namespace Chess
             }
 
             //if it is a king of a certain color, this adds the defense
-            if (getSpace(space) is King)
+            if (temp2 is King)
                 value++;
 
             setSpace(space, temp2);
