@@ -253,7 +253,7 @@ namespace Chess
                 if(moving is King)
                 {
                     //castle rights
-                    if (((King)moving).IsWhite)
+                    if (moving.IsWhite)
                         wKingPos = endPos;
                     else
                         bKingPos = endPos;
@@ -851,7 +851,7 @@ namespace Chess
             if ((whiteCheck || blackCheck) && getSpace(startPos) is King)
             {
                 //set the king to an empty space if it moves
-                original = getSpace(startPos) as King; //first put the king in if the space this way
+                original = getSpace(startPos); //first put the king in if the space this way
                 setSpace(startPos, new EmptySpace());
                 foreach (RowCol space in input)
                 {
