@@ -845,7 +845,7 @@ namespace Chess
         public List<RowCol> checkMoves(List<RowCol> input, RowCol startPos)
         {
             List<RowCol> output = new List<RowCol>();
-            Space original, isKing;
+            Space original, replaced;
 
             //if the kings are under attack, check for other pieces that can capture
             if ((whiteCheck || blackCheck) && getSpace(startPos) is King)
@@ -882,7 +882,7 @@ namespace Chess
                 {
                     foreach (RowCol space in input)
                     {
-                        isKing = getSpace(space);
+                        replaced = getSpace(space);
                         setSpace(space, new Pawn(true));
 
                         if (!isSquareAttacked(wKingPos, true))
@@ -890,14 +890,14 @@ namespace Chess
                             output.Add(space);
                         }
 
-                        setSpace(space, isKing);
+                        setSpace(space, replaced);
                     }
                 }
                 else if (blackCheck && !isWhitesTurn)
                 {
                     foreach (RowCol space in input)
                     {
-                        isKing = getSpace(space);
+                        replaced = getSpace(space);
                         setSpace(space, new Pawn(false));
 
                         if (!isSquareAttacked(bKingPos, false))
@@ -905,7 +905,7 @@ namespace Chess
                             output.Add(space);
                         }
 
-                        setSpace(space, isKing);
+                        setSpace(space, replaced);
                     }
                 }
                 else
@@ -917,7 +917,7 @@ namespace Chess
                     {
                         foreach (RowCol space in input)
                         {
-                            isKing = getSpace(space);
+                            replaced = getSpace(space);
                             setSpace(space, original);
 
                             if (!isSquareAttacked(wKingPos, true))
@@ -925,14 +925,14 @@ namespace Chess
                                 output.Add(space);
                             }
 
-                            setSpace(space,isKing);
+                            setSpace(space,replaced);
                         }
                     }
                     else if (!isWhitesTurn && isSquareAttacked(bKingPos, false))
                     {
                         foreach (RowCol space in input)
                         {
-                            isKing = getSpace(space);
+                            replaced = getSpace(space);
                             setSpace(space, original);
 
                             if (!isSquareAttacked(bKingPos, false))
@@ -940,7 +940,7 @@ namespace Chess
                                 output.Add(space);
                             }
 
-                            setSpace(space, isKing);
+                            setSpace(space, replaced);
                         }
                     }
                     else
