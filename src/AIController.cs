@@ -151,13 +151,13 @@ namespace Chess
             List<RowCol> rowColsUnsafe = new List<RowCol>();
 
             List<RowCol> possibleMoves;
-            List<RowCol> enemyPossibleMoves;
+            List<RowCol> followUpMoves;
 
             RowCol rowCol;
 
             RowCol bestRC = null;
             RowCol bestTake = null;
-            Space tempFrom;
+            Space savedTarget;
 
             int highestValue = 0;
             bool safetyNeutral = false;
@@ -213,15 +213,15 @@ namespace Chess
                         if (!(board.getSpace(r) is King) && board.shouldTake(r, m))
                         {
                             // temporarily move the attacker and attackee to see if it opens up a safe capture
-                            tempFrom = board.getSpace(m);
+                            savedTarget = board.getSpace(m);
                             // Only the target square is overwritten; r keeps its piece, so
                             // possibleMoves(m) sees a copy of the attacker standing on m.
                             board.setSpace(m, board.getSpace(r));
 
-                            enemyPossibleMoves = board.possibleMoves(m);
-                            if (enemyPossibleMoves != null)
+                            followUpMoves = board.possibleMoves(m);
+                            if (followUpMoves != null)
                             {
-                                foreach (RowCol m2 in enemyPossibleMoves)
+                                foreach (RowCol m2 in followUpMoves)
                                 {
 
                                     // A follow-up target counts only when worth more than the best
@@ -245,7 +245,7 @@ namespace Chess
                                 }
                             }
                             // Move the board pieces back to their original spots
-                            board.setSpace(m, tempFrom);
+                            board.setSpace(m, savedTarget);
                         }
                     }
                 }

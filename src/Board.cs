@@ -1083,10 +1083,10 @@ namespace Chess
             List<RowCol> p;
             
             //take the attacker out and see how many pieces of that color can attack that space
-            Space temp = getSpace(attacker);
+            Space savedAttacker = getSpace(attacker);
             setSpace(attacker, new EmptySpace());
 
-            Space temp2 = getSpace(space);
+            Space savedTarget = getSpace(space);
             //put a pawn of the supporting color there to check defense
             setSpace(space, new Pawn(isWhitesTurn));
 
@@ -1109,11 +1109,11 @@ namespace Chess
             }
 
             //if it is a king of a certain color, this adds the defense
-            if (temp2 is King)
+            if (savedTarget is King)
                 value++;
 
-            setSpace(space, temp2);
-            setSpace(attacker, temp);
+            setSpace(space, savedTarget);
+            setSpace(attacker, savedAttacker);
             return value;
         }
 
