@@ -602,9 +602,8 @@ namespace Chess
             // A queen's moves are the union of the bishop and rook rays from the same square. The
             // rays do not overlap, so no square is added twice.
             List<RowCol> possible = bishopMoves(queenPos);
-            List<RowCol> p2 = rookMoves(queenPos);
 
-            foreach (RowCol add in p2)
+            foreach (RowCol add in rookMoves(queenPos))
                 possible.Add(add);
             return possible;
         }
